@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+
+
+/// <summary>
+/// Runs a one-second coroutine that only logs; the wait uses scaled time.
+/// </summary>
+public class CameraTricks : MonoBehaviour {
+	public GameObject camera;
+	public GameObject[] persons;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		while(true){
+			StartCoroutine("fun");
+		}
+
+	}
+
+	IEnumerator fun(){
+		yield return new WaitForSeconds(1);
+		Debug.Log("Camera");
+	}
+}
