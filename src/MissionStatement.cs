@@ -75,7 +75,7 @@ public class MissionStatement : MonoBehaviour {
         if(Application.loadedLevel != 6){
             for(int i = 0;i<train.GetComponent<PlaneControl>().persons.Length;i++ ){
 				train.GetComponent<PlaneControl>().persons[i].SetActive(true);
-				train.GetComponent<PlaneControl>().persons[i].GetComponent<movemwnt>().enabled=true;
+				train.GetComponent<PlaneControl>().persons[i].GetComponent<Movement1>().enabled=true;
 				train.GetComponent<PlaneControl>().persons[i].GetComponent<Animator>().enabled=true;
 			}
 			Debug.Log("Persons visible");

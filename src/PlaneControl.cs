@@ -580,7 +580,7 @@ public class PlaneControl : MonoBehaviour {
 		{
 			collision.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
 			stopSignal.SetActive(true);
-			human1.GetComponent<movemwnt>().enabled=true;
+			human1.GetComponent<Movement1>().enabled=true;
 			human1.GetComponent<Animator>().enabled=true;
 			
 			StartCoroutine(signal());
@@ -590,7 +590,7 @@ public class PlaneControl : MonoBehaviour {
 		{
 			collision.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
 			stopSignal.SetActive(true);
-			human2.GetComponent<movemwnt>().enabled=true;
+			human2.GetComponent<Movement1>().enabled=true;
 			human2.GetComponent<Animator>().enabled=true;
 			
 			StartCoroutine(signal());
@@ -600,7 +600,7 @@ public class PlaneControl : MonoBehaviour {
 		{
 			collision.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
 			stopSignal.SetActive(true);
-			human3.GetComponent<movemwnt>().enabled=true;
+			human3.GetComponent<Movement1>().enabled=true;
 			human3.GetComponent<Animator>().enabled=true;
 			
 			StartCoroutine(signal());
@@ -981,7 +981,7 @@ public class PlaneControl : MonoBehaviour {
 		{
 			collider.gameObject.GetComponent<BoxCollider>().enabled=false;
 			stopSignal.SetActive(true);
-			human1.GetComponent<movemwnt>().enabled=true;
+			human1.GetComponent<Movement1>().enabled=true;
 			human1.GetComponent<Animator>().enabled=true;
 			StartCoroutine(signal());
 		}
@@ -990,7 +990,7 @@ public class PlaneControl : MonoBehaviour {
 		{
 			collider.gameObject.GetComponent<BoxCollider>().enabled=false;
 			stopSignal.SetActive(true);
-			human2.GetComponent<movemwnt>().enabled=true;
+			human2.GetComponent<Movement1>().enabled=true;
 			human2.GetComponent<Animator>().enabled=true;
 			
 			StartCoroutine(signal());
@@ -1000,7 +1000,7 @@ public class PlaneControl : MonoBehaviour {
 		{
 			collider.gameObject.GetComponent<BoxCollider>().enabled=false;
 			stopSignal.SetActive(true);
-			human3.GetComponent<movemwnt>().enabled=true;
+			human3.GetComponent<Movement1>().enabled=true;
 			human3.GetComponent<Animator>().enabled=true;
 			
 			StartCoroutine(signal());
