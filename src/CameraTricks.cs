@@ -10,14 +10,11 @@ public class CameraTricks : MonoBehaviour {
 	public GameObject[] persons;
 	// Use this for initialization
 	void Start () {
-	
+		StartCoroutine("fun");
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		while(true){
-			StartCoroutine("fun");
-		}
 
 	}
 

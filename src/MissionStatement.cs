@@ -7,6 +7,7 @@ public class MissionStatement : MonoBehaviour {
     public GameObject train;
     public GameObject play;
     public GameObject fb,more;
+    RaycastHit hit;
 	// Use this for initialization
 	void Start () {
         // Build index 1 runs neither sequence.
@@ -18,6 +19,10 @@ public class MissionStatement : MonoBehaviour {
         }
 	}
 	void Update(){
+        // A click on play, shown at the end of the main menu's intro, opens level selection.
+        if(Application.loadedLevel == 0 && Input.GetMouseButtonDown(0) && Physics.Raycast(GameObject.FindWithTag("uicamera").GetComponent<Camera>().ScreenPointToRay(Input.mousePosition), out hit) && hit.collider.gameObject == play){
+            Application.LoadLevel(1);
+        }
 	}
     IEnumerator MainMenu(){
     // A zero wait still defers the rest to a later frame, after every Start has run.

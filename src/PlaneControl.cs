@@ -629,7 +629,7 @@ public class PlaneControl : MonoBehaviour {
 		if(collision.collider.tag=="stop")
 		{
 			collision.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
-			GameObject.FindWithTag("Plain").GetComponent<GameDialogs>().Dia_GameOver();
+			GameObject.FindWithTag("Plane").GetComponent<GameDialogs>().Dia_GameOver();
 			
 			
 		}
@@ -972,7 +972,7 @@ public class PlaneControl : MonoBehaviour {
 		if(collider.tag=="stop")
 		{
 			collider.gameObject.GetComponent<BoxCollider>().enabled=false;
-			GameObject.FindWithTag("Plain").GetComponent<GameDialogs>().Dia_GameOver();
+			GameObject.FindWithTag("Plane").GetComponent<GameDialogs>().Dia_GameOver();
 			
 			
 		}
