@@ -75,18 +75,19 @@ namespace UnityEngine {
 			frame++;
 			Time.deltaTime = Time.timeScale / 60f;
 			Time.now += Time.deltaTime;
-			foreach (MonoBehaviour b in Behaviours())
+			List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			foreach (MonoBehaviour b in behaviours)
 				if (!b.awoken && b.gameObject.activeInHierarchy) {
 					b.awoken = true;
 					Call(b, "Awake");
 				}
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 				if (!b.started && Live(b)) {
 					b.started = true;
 					Call(b, "Start");
 				}
 			Contacts();
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 				if (Live(b)) Call(b, "Update");
 			foreach (Routine r in routines.ToArray())
 				if (r.owner != null && (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy)) routines.Remove(r);
@@ -138,10 +139,6 @@ namespace UnityEngine {
 
 		static bool Live(MonoBehaviour b) {
 			return b.enabled && !b.destroyed && b.gameObject.activeInHierarchy;
-		}
-
-		static List<MonoBehaviour> Behaviours() {
-			return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 		}
 
 		internal static List<BoxCollider> Colliders() {
