@@ -553,6 +553,7 @@ public class PlaneControl : MonoBehaviour {
 				collision.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
 
 				speed=0;
+				isBreak=true;
 				breakText.SetActive(false);
 
 				//vo hieu hoa keyboard
@@ -566,7 +567,7 @@ public class PlaneControl : MonoBehaviour {
 				StartCoroutine("semifinal");
 			}
 			
-			if(Application.loadedLevel==5 && count==1)
+			else if(Application.loadedLevel==5 && count==1)
 			{
 				collision.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
 				isCheck=true;
@@ -725,7 +726,7 @@ public class PlaneControl : MonoBehaviour {
 		rainGoText.SetActive(false);
 		
 		
-		GetComponent<Rigidbody>().isKinematic=true;
+		GetComponent<Rigidbody>().isKinematic=false;
 	}
 	
 	/// <summary>
@@ -774,7 +775,7 @@ public class PlaneControl : MonoBehaviour {
 		rainGoText.SetActive(false);
 		
 		
-		GetComponent<Rigidbody>().isKinematic=true;
+		GetComponent<Rigidbody>().isKinematic=false;
 		
 		
 	}
@@ -906,6 +907,7 @@ public class PlaneControl : MonoBehaviour {
 
 				speed=0;
 				GetComponent<Rigidbody>().isKinematic=true;
+				isBreak=true;
 				
 				breakText.SetActive(false);
 				
@@ -924,7 +926,7 @@ public class PlaneControl : MonoBehaviour {
 		{
 			collider.gameObject.GetComponent<BoxCollider>().enabled=false;
 			GameObject.Find("Main Camera").SendMessageUpwards("SetTar2");
-			if(Application.loadedLevel!=5)
+			if(Application.loadedLevel!=5 && Application.loadedLevel!=6)
 			{
 				// Rotate is called with an angle in degrees; the deltaTime factor only scales the
 				// axis vector.

@@ -206,9 +206,15 @@ public class GameTests {
 		Assert.False(Find("stopBarrier").GetComponent<BoxCollider>().enabled);
 		Do("enter start");
 		Assert.True(Plane.isCheck);
+		Playing(5);
+		Find("start").GetComponent<BoxCollider>().isTrigger = false;
+		Do("click fly", "wait 1", "enter start", "wait 1");
+		Assert.False(Plane.isCheck);
+		Assert.Equal(0, Plane.speed);
 		Playing(6);
-		Do("enter start", "wait 3.6", "enter start");
+		Do("enter start", "wait 3.6", "click fly", "wait 1", "enter start", "wait 1");
 		Assert.True(Find("person4").activeSelf);
+		Assert.Equal(0, Plane.speed);
 		Do("wait 3.6");
 		Assert.False(Find("person4").activeSelf);
 		Assert.False(Find("stop2").GetComponent<BoxCollider>().enabled);
