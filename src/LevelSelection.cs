@@ -3,7 +3,7 @@ public class LevelSelection : MonoBehaviour {
     public bool check;
     public GameObject backBtn;
     public GameObject loading;
-    string lavalName;
+    string levelName;
     RaycastHit hit;
     public GameObject[] levels;
     [Range(0,10)]   
@@ -43,7 +43,7 @@ public class LevelSelection : MonoBehaviour {
         if(check && Input.GetMouseButtonDown(0)){
             GetComponent<AudioSource>().PlayOneShot(bsound);
             if(hit.collider != null && hit.collider.gameObject != backBtn){
-               lavalName = hit.collider.name;
+               levelName = hit.collider.name;
                loading.SetActive(true);
                 // The scene is loaded by the clicked collider's name, so each level object must be
                 // named after its scene.
@@ -57,6 +57,6 @@ public class LevelSelection : MonoBehaviour {
 	}
 
     void LevelLoad(){
-        Application.LoadLevel(lavalName);
+        Application.LoadLevel(levelName);
     }
 }
