@@ -7,13 +7,13 @@ public class MultiResGameObject : MonoBehaviour {
 	void Start () {
         float width = Screen.width;
         float height = Screen.height;
-        float ModifiedGameObject = transform.localScale.x;
-        float ModifiedGameObjecty = transform.localScale.y;
+        float scaleX = transform.localScale.x;
+        float scaleY = transform.localScale.y;
 
         // The factor is 480/800 times the aspect ratio. At 800x480 it is 0.6 × 1.667 = 1.0, so
         // nothing changes. At 1920x1080 it is 0.6 × 1.778 ≈ 1.07.
-        float CurrentresolutionX = ((ModifiedGameObject * 480) / 800) * (width / height);
-        float CurrentresolutionY = ((ModifiedGameObjecty * 800) / 480) * (width / height);
+        float CurrentresolutionX = ((scaleX * 480) / 800) * (width / height);
+        float CurrentresolutionY = ((scaleY * 800) / 480) * (width / height);
 
             // Only the x scale is changed; y and z are kept.
             if (MultiresScale == true)
